@@ -1,0 +1,57 @@
+using System;
+using System.Drawing;
+
+namespace valdeLix
+{
+    [Serializable]
+    public class ABS_FB : FBObject
+
+    {
+        public ABS_FB(Point point, DrawArea drawArea)
+        {
+            this.ObjName = drawArea.CreateObjName();
+
+            InCount = 1;
+            OutCount = 1;
+
+            int width = 100;
+            // One pin per side gives a height of 48 pixels.
+            int height = 40 + 8 * (Math.Max(InCount, OutCount)) + (8 * (Math.Max(InCount, OutCount) - 1));
+
+            FBRect = new Rectangle(point.X, point.Y, width, height);
+
+            /** FB종류별 타입 **/
+            FBType = GlobalParam.FBType.ABS;
+
+            /** 입력 **/
+            for (int i = 1; i <= InCount; i++)
+            {
+                // A single DOUBLE input named IN1.
+                string inName = "IN" + i.ToString();
+                InNodeObject inNodeObject = new InNodeObject(FBRect, i, inName); this.InNodeList.Add(inNodeObject);
+                inNodeObject.ValueType = GlobalParam.ValueType.DOUBLE;
+            }
+
+            /** 출력 **/
+            OutNodeObject out_1 = new OutNodeObject(FBRect, 1, "OUT_D"); this.OutNodeList.Add(out_1);
+
+        }
+        public override void Draw(System.Drawing.Graphics g, DrawArea drawArea)
+        {
+            DrawBackground(InCount, OutCount, g);
+
+            for (int i = 0; i < this.InNodeList.Count; i++)
+            {
+                InNodeObject inNodeObject = (InNodeObject)this.InNodeList[i];
+                inNodeObject.FBRect = this.FBRect;
+                inNodeObject.Draw(g, drawArea);
+            }
+
+            // Draws the single output after re-anchoring it.
+            OutNodeObject outNodeObject = (OutNodeObject)OutNodeList[0];
+            outNodeObject.FBRect = this.FBRect;
+            outNodeObject.Draw(g, drawArea);
+        }
+
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+using System.Drawing;
+
+namespace valdeLix
+{
+    [Serializable]
+    public class DI_FB : FBObject
+    {
+        public DI_FB(Point point, DrawArea drawArea)
+        {
+            this.ObjName = drawArea.CreateObjName();
+
+            InCount = 0;
+            OutCount = 1;
+
+            int width = 100;
+            // A source block: height is 48 pixels for its single output.
+            int height = 40 + 8 * (Math.Max(InCount, OutCount)) + (8 * (Math.Max(InCount, OutCount) - 1));
+
+            FBRect = new Rectangle(point.X, point.Y, width, height);
+
+            /** FB종류별 타입 **/
+            FBType = GlobalParam.FBType.DI;
+
+            /** 출력 **/
+            OutNodeObject out_1 = new OutNodeObject(FBRect, 1, "OUT_D"); this.OutNodeList.Add(out_1);
+            // The output is digital.
+            out_1.ValueType = GlobalParam.ValueType.DIGITAL;
+        }
+        public override void Draw(System.Drawing.Graphics g, DrawArea drawArea)
+        {
+            DrawBackground(InCount, OutCount, g);
+
+            // The single output is re-anchored and then drawn.
+            OutNodeObject outNodeObject = (OutNodeObject)OutNodeList[0];
+            outNodeObject.FBRect = this.FBRect;
+            outNodeObject.Draw(g, drawArea);
+        }
+
+    }
+}
