@@ -725,6 +725,7 @@ namespace valdeLix
 			{
 				if (e.Control && e.KeyCode == Keys.C)
 				{
+					this.ObjList.Clone(this);
 					this.Refresh();
 				}
 				if (e.Control && e.KeyCode == Keys.V)
@@ -759,6 +760,14 @@ namespace valdeLix
 				// Repaints after any key in edit mode, including keys that changed nothing.
 				this.Refresh();
 			}
+		}
+
+		// 四个箭头键是输入键，交给KeyDown移动对象，而不是移动焦点
+		protected override bool IsInputKey(Keys keyData)
+		{
+			if (keyData == Keys.Up || keyData == Keys.Down || keyData == Keys.Left || keyData == Keys.Right)
+				return true;
+			return base.IsInputKey(keyData);
 		}
 
 		protected override void Dispose( bool disposing )

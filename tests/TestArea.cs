@@ -48,6 +48,13 @@ namespace valdeLix.Tests
 
 		public void Key(Keys keys) { OnKeyDown(new KeyEventArgs(keys)); }
 
+		// A key as the message loop hands it on: pre-processing first, then the window procedure.
+		public void Send(Keys key)
+		{
+			Message m = Message.Create(Handle, 0x100, (System.IntPtr)key, System.IntPtr.Zero);  // WM_KEYDOWN
+			if (!PreProcessMessage(ref m)) WndProc(ref m);
+		}
+
 		// Painting moves the selected object to the end of the list, so objects are found by name.
 		public FBObject Block(string name)
 		{
