@@ -105,10 +105,10 @@ namespace valdeLix
                     this.flagA = true;
                     this.flagB = false;
                 }
-                // Backward wire: it leaves 15 pixels right of the source and enters 15 pixels left
-                // of the target, crossing halfway between the source bottom and target top. If
-                // startPoint.X equals endPoint.X neither branch runs, so both flags stay false.
-                if (startPoint.X > endPoint.X)
+                // Backward or level wire: it leaves 15 pixels right of the source and enters 15
+                // pixels left of the target, crossing halfway between the source bottom and target
+                // top.
+                else
                 {
                     mid0 = attachFromFB.FBRect.Right + 15;
                     mid1 = (attachFromFB.FBRect.Bottom + attachToFB.FBRect.Top) / 2;

@@ -165,6 +165,8 @@ namespace valdeLix
 			{
 				ControlPaint.DrawGrid(e.Graphics,this.ClientRectangle,gridSize,this.BackColor);							
 			}
+			// The objects scroll with the canvas: the same offset that ScalePoint takes off the mouse.
+			e.Graphics.TranslateTransform(AutoScrollPosition.X / M_Scalef, AutoScrollPosition.Y / M_Scalef);
 			if (objList != null)
 			{
 				this.ObjList.Draw(e.Graphics,this);					
@@ -249,11 +251,11 @@ namespace valdeLix
 			if(RunMode == GlobalParam.RunMode.EDIT)
 			{
 				Point point = new Point(e.X,e.Y);
-				// Drop coordinates are in screen pixels. They are first mapped through the zoom
-				// and scroll transform, then converted to client coordinates.
-				point = ScalePoint(new Point(e.X,e.Y))[0];
+				// Drop coordinates are in screen pixels. They are first converted to client
+				// coordinates, then mapped through the scroll and zoom transform.
 				//转化为画图窗口桌标点				
 				point = PointToClient(point);
+				point = ScalePoint(point)[0];
 				// Each case follows the same order: clear the selection, add the block, give it
 				// the next global execute order, then select only the new block. The counter is
 				// shared and never reused, so deleting blocks leaves gaps in the order.
@@ -527,14 +529,15 @@ namespace valdeLix
 		//创建功能块的名字
 		public string CreateObjName()
 		{
-			// Builds the type name plus a number starting at 1. The number goes up once for each
-			// object in list order whose name matches the current candidate. With objects "AND1"
-			// then "AND2", the result is "AND3".
+			// Builds the type name plus a number starting at 1. The number goes up while an object
+			// holds the candidate name, and the scan restarts after each raise, so list order does
+			// not matter: with objects "AND2" then "AND1", the result is "AND3".
 			int i = 1;
 			for(int j=0;j<=this.ObjList.Count()-1;j++)
 				if(this.ObjList[j].ObjName == ActivedFBType.ToString()+i.ToString())
 				{
 					i++;
+					j = -1;
 				}
 			return ActivedFBType.ToString()+i.ToString();
 		}
