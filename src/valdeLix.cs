@@ -382,6 +382,8 @@ namespace valdeLix
                         AND_FB d1_0 = new AND_FB(tempPoult, drawArea);
                         d1_0.Selected = true;
                         objList.Add(d1_0);
+                        GlobalParam.order ++;
+                        d1_0.ExecuteOrder = GlobalParam.order;
                         break;
                 }
             }
