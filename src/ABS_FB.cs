@@ -33,7 +33,8 @@ namespace valdeLix
             }
 
             /** 출력 **/
-            OutNodeObject out_1 = new OutNodeObject(FBRect, 1, "OUT_D"); this.OutNodeList.Add(out_1);
+            OutNodeObject out_1 = new OutNodeObject(FBRect, 1, "OUT"); this.OutNodeList.Add(out_1);
+            out_1.ValueType = GlobalParam.ValueType.DOUBLE;
 
         }
         public override void Draw(System.Drawing.Graphics g, DrawArea drawArea)

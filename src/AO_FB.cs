@@ -34,8 +34,8 @@ namespace valdeLix
 
             /** 출력 **/
             OutNodeObject out_1 = new OutNodeObject(FBRect, 1, "OUT"); this.OutNodeList.Add(out_1);
-            // The output is typed DIGITAL even though the input is DOUBLE.
-            out_1.ValueType = GlobalParam.ValueType.DIGITAL;
+            // The output is DOUBLE, like the input.
+            out_1.ValueType = GlobalParam.ValueType.DOUBLE;
         }
         public override void Draw(System.Drawing.Graphics g, DrawArea drawArea)
         {

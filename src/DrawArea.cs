@@ -706,6 +706,7 @@ namespace valdeLix
 			// negative, so this adds the scrolled distance.
 			pp[0] = new Point(MousePoint.X-ps.Width, MousePoint.Y-ps.Height);
 			g.TransformPoints(System.Drawing.Drawing2D.CoordinateSpace.Page,System.Drawing.Drawing2D.CoordinateSpace.Device, pp);
+			g.Dispose();
 			return pp;
 		}
 		

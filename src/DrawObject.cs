@@ -265,12 +265,12 @@ namespace valdeLix
 			penWidth = LastUsedPenWidth;			
 		}
 
+		private static Random rad = new Random();
+
 		///创建FB唯一ID标识
 		public void GenerateID(GlobalParam.ObjectType type)
 		{
-			// The seed is the tick count cast to int. Two calls within the same tick get the same
-			// seed and therefore the same random part.
-			System.Random rad = new Random((int)DateTime.Now.Ticks);
+			// One generator for all objects, so calls within the same tick still differ.
 			// Get a decimal number between 10000 and 99999
 			int partA = rad.Next(10000,100000);
 			int partB;

@@ -94,15 +94,16 @@ namespace valdeLix
 		public void Move(int deltaX,int deltaY)
 		{
 			if (!movedAble) return;
-			// A horizontal segment only shifts in Y and a vertical one only in X, and only the
-			// start point moves. endPoint stays where it is.
+			// A horizontal segment only shifts in Y and a vertical one only in X; both ends move.
 			if (lineDirection == Direction.HORIZONTAL)
 			{
 				startPoint.Y += deltaY; 
+				endPoint.Y += deltaY;
 			}
 			if (lineDirection == Direction.VERTICAL)
 			{
 				startPoint.X += deltaX;
+				endPoint.X += deltaX;
 			}
 		}
 

@@ -205,7 +205,7 @@ namespace valdeLix
                     if (dobj.ObjectType == GlobalParam.ObjectType.Connection)
                     {
                         Connection c = (Connection)drawArea.ObjList[i];
-                        if (c.Selected)
+                        if (c.Selected && GetMoveLineCursor(drawArea, movePoint) != Cursors.Default)
                         {
                             newCursor = GetMoveLineCursor(drawArea, movePoint);
                         }

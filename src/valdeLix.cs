@@ -347,7 +347,7 @@ namespace valdeLix
             // 在函数块删除后清空连接
             DeleteConnection();
             // 删除函数块
-            isDeleteSelection = DeleteFB();
+            isDeleteSelection |= DeleteFB();
             return isDeleteSelection;
         }
         // 将选择的对象复制到同一工程

@@ -25,6 +25,21 @@ namespace valdeLix.Tests
 			}
 		}
 
+		// ABS and AO take a DOUBLE in and give a DOUBLE out, as the other arithmetic and analog blocks do.
+		[Fact]
+		public void AbsAndAoOutputsAreDouble()
+		{
+			using (TestArea a = new TestArea())
+			{
+				a.Drop(GlobalParam.FBType.ABS, 50, 40);
+				a.Drop(GlobalParam.FBType.AO, 250, 40);
+				OutNodeObject abs = (OutNodeObject)a.Block("ABS1").OutNodeList[0];
+				Assert.Equal("OUT", abs.NodeName);
+				Assert.Equal(GlobalParam.ValueType.DOUBLE, abs.ValueType);
+				Assert.Equal(GlobalParam.ValueType.DOUBLE, ((OutNodeObject)a.Block("AO1").OutNodeList[0]).ValueType);
+			}
+		}
+
 		// A type that the drop does not handle, and any drop in ONLINE or DEBUG, places nothing.
 		[Fact]
 		public void DropPlacesNothingForUnhandledTypeOrOutsideEdit()

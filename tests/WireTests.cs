@@ -117,6 +117,9 @@ namespace valdeLix.Tests
 				Assert.Equal(0, a.Count(GlobalParam.ObjectType.Connection));
 				Assert.False(In(a.Block("OR1"), 0).Linked);
 				a.Press(141, 64, 259, 174);
+				a.Press(200, 120, 200, 120);
+				Assert.True(a.ObjList.DeleteSelection());
+				a.Press(141, 64, 259, 174);
 				Assert.Equal(1, a.Count(GlobalParam.ObjectType.Connection));
 
 				a.Drop(GlobalParam.FBType.AND, 50, 250);
