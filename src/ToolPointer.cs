@@ -205,9 +205,10 @@ namespace valdeLix
                     if (dobj.ObjectType == GlobalParam.ObjectType.Connection)
                     {
                         Connection c = (Connection)drawArea.ObjList[i];
-                        if (c.Selected && GetMoveLineCursor(drawArea, movePoint) != Cursors.Default)
+                        if (c.Selected)
                         {
-                            newCursor = GetMoveLineCursor(drawArea, movePoint);
+                            Cursor lineCursor = GetMoveLineCursor(drawArea, movePoint);
+                            if (lineCursor != Cursors.Default) newCursor = lineCursor;
                         }
                     }
                 }
