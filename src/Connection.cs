@@ -495,7 +495,7 @@ namespace valdeLix
                 {
                     if (fromNode >= 0)
                     {
-                        return (Point)fromFB.LinkOutPoint(fromNode);
+                        return fromFB.LinkOutPoint(fromNode);
                     }
                 }
             }
@@ -515,7 +515,7 @@ namespace valdeLix
                 {
                     if (toNode >= 0)
                     {
-                        return (Point)toFB.LinkInPoint(toNode);
+                        return toFB.LinkInPoint(toNode);
                     }
                 }
             }

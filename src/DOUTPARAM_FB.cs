@@ -54,13 +54,13 @@ namespace valdeLix
 			{
 				// The ports hold their own copy of the block rectangle, so it is refreshed here on
 				// every draw. After a move, ports then follow the block.
-				InNodeObject inNode = (InNodeObject)InNodeList[i] as InNodeObject;
+				InNodeObject inNode = (InNodeObject)InNodeList[i];
 				inNode.FBRect = FBRect;				
 				inNode.Draw(g,drawArea);
 			}
 			// This block always has exactly one output port, created in the constructor, so index
 			// 0 is the only valid one.
-			OutNodeObject outNode = (OutNodeObject)OutNodeList[0] as OutNodeObject;
+			OutNodeObject outNode = (OutNodeObject)OutNodeList[0];
 			outNode.FBRect = FBRect;			
 			//画出输出端子
 			outNode.Draw(g,drawArea);

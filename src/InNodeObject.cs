@@ -356,7 +356,7 @@ namespace valdeLix
         /// <returns>如果在节点内部返回真，否则返回假</returns>
         public bool PointInNode(Point point)
 		{
-			return NodeRect().Contains((Point)point);
+			return NodeRect().Contains(point);
 		}
 
 		/// <summary>

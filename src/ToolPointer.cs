@@ -43,10 +43,9 @@ namespace valdeLix
         public override void OnMouseDown(DrawArea drawArea, MouseEventArgs e)
         {
             //reset
-            Point clickedPoint = new Point(e.X, e.Y);
             // ScalePoint returns an array and only its first element is used, so every hit test
             // below works in the scaled drawing coordinates rather than raw mouse pixels.
-            clickedPoint = drawArea.ScalePoint(new Point(e.X, e.Y))[0];
+            Point clickedPoint = drawArea.ScalePoint(new Point(e.X, e.Y))[0];
 
             selectMode = SelectionMode.None; //default no Selected
 
@@ -60,7 +59,7 @@ namespace valdeLix
                 if (handle > 0)
                 {
                     selectMode = SelectionMode.Size;
-                    resizedObject = (DrawObject)dobj;
+                    resizedObject = dobj;
                     resizedObjectHandle = handle;
                     // Resizing works on exactly one object, so the rest of the selection is
                     // dropped.
@@ -89,7 +88,7 @@ namespace valdeLix
                                 if (c.GetSelectedLine(clickedPoint).MovedAble)
                                 {
                                     selectMode = SelectionMode.MoveLine;
-                                    moveConnection = c as Connection;
+                                    moveConnection = c;
                                     moveLineIndex = c.GetMoveLineIndex(clickedPoint);
                                 }
                                 else
@@ -174,8 +173,7 @@ namespace valdeLix
         /// </summary>
         public override void OnMouseMove(DrawArea drawArea, MouseEventArgs e)
         {
-            Point movePoint = new Point(e.X, e.Y);
-            movePoint = drawArea.ScalePoint(new Point(e.X, e.Y))[0];
+            Point movePoint = drawArea.ScalePoint(new Point(e.X, e.Y))[0];
 
             if (e.Button == MouseButtons.None)
             {
@@ -302,8 +300,7 @@ namespace valdeLix
 
         public override void OnMouseUp(DrawArea drawArea, MouseEventArgs e)
         {
-            Point upPoint = new Point(e.X, e.Y);
-            upPoint = drawArea.ScalePoint(new Point(e.X, e.Y))[0];
+            Point upPoint = drawArea.ScalePoint(new Point(e.X, e.Y))[0];
 
             if (selectMode == SelectionMode.Link)
             {//get end node
@@ -395,28 +392,25 @@ namespace valdeLix
             {
                 if (d.ObjectType == GlobalParam.ObjectType.FunctionBlock)
                 {
-                    if (d.ObjectType == GlobalParam.ObjectType.FunctionBlock)
+                    FBObject f = (FBObject)drawArea.ObjList.GetSelectedObject(point);
+                    if (f != null)
                     {
-                        FBObject f = (FBObject)drawArea.ObjList.GetSelectedObject(point);
-                        if (f != null)
+                        // output nodes
+                        for (int j = 0; j < f.OutNodeList.Count; j++)
                         {
-                            // output nodes
-                            for (int j = 0; j < f.OutNodeList.Count; j++)
-                            {
-                                OutNodeObject outNode = (OutNodeObject)f.OutNodeList[j];
-                                if (outNode.PointInNode(point))
-                                {                                    
-                                    return true;
-                                }
+                            OutNodeObject outNode = (OutNodeObject)f.OutNodeList[j];
+                            if (outNode.PointInNode(point))
+                            {                                    
+                                return true;
                             }
-                            // input nodes
-                            for (int k = 0; k < f.InNodeList.Count; k++)
-                            {
-                                InNodeObject inNode = (InNodeObject)f.InNodeList[k];
-                                if (inNode.PointInNode(point))
-                                {                                    
-                                    return true;
-                                }
+                        }
+                        // input nodes
+                        for (int k = 0; k < f.InNodeList.Count; k++)
+                        {
+                            InNodeObject inNode = (InNodeObject)f.InNodeList[k];
+                            if (inNode.PointInNode(point))
+                            {                                    
+                                return true;
                             }
                         }
                     }

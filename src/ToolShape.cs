@@ -23,15 +23,12 @@ namespace valdeLix
         }
         public override void OnMouseDown(DrawArea drawArea, MouseEventArgs e)
         {
-            Point clickedPoint = new Point(e.X, e.Y);
-            clickedPoint = drawArea.ScalePoint(new Point(e.X, e.Y))[0];
             drawArea.Cursor = Cursors.Cross;
             
         }
         public override void OnMouseMove(DrawArea drawArea, MouseEventArgs e)
         {
-            Point movePoint = new Point(e.X, e.Y);
-            movePoint = drawArea.ScalePoint(new Point(e.X, e.Y))[0];
+            Point movePoint = drawArea.ScalePoint(new Point(e.X, e.Y))[0];
 
             drawArea.Cursor = Cursors.Cross;
 

@@ -358,8 +358,6 @@ namespace valdeLix
             int objnum = SelectionCount;
             Point tempPoult;
             string Name;
-            ArrayList AvaliableObjName = new ArrayList();
-            AvaliableObjName.Clear();
             // SelectionCount  是工程中选择的图形的总数
             for (int i = 0; i < objnum; i++)
             {
