@@ -29,12 +29,12 @@ namespace valdeLix
         private int mid1;
         private int mid2;
         /// <summary>
-        /// flagA and flagB record which layout was last laid out. When the layout flips between
-        /// forward and backward, the bends are recomputed once and user drags are kept until the
-        /// next flip.
+        /// recomputeForward and recomputeBackward say that the bends are to be recomputed on the
+        /// next paint in that layout. When the layout flips between forward and backward, the
+        /// bends are recomputed once and user drags are kept until the next flip.
         /// </summary>
-        private bool flagA;
-        private bool flagB;
+        private bool recomputeForward;
+        private bool recomputeBackward;
 
        
         public int Mid0
@@ -98,12 +98,12 @@ namespace valdeLix
             {
                 // Forward wire: a single vertical bend. The initial mid0 is the source block's
                 // horizontal centre, and the first ActiveLine replaces it with the midpoint
-                // between the pins because flagA is set.
+                // between the pins because recomputeForward is set.
                 if (startPoint.X < endPoint.X)
                 {
                     mid0 = (attachFromFB.FBRect.Right + attachFromFB.FBRect.Left) / 2;
-                    this.flagA = true;
-                    this.flagB = false;
+                    this.recomputeForward = true;
+                    this.recomputeBackward = false;
                 }
                 // Backward or level wire: it leaves 15 pixels right of the source and enters 15
                 // pixels left of the target, crossing halfway between the source bottom and target
@@ -113,8 +113,8 @@ namespace valdeLix
                     mid0 = attachFromFB.FBRect.Right + 15;
                     mid1 = (attachFromFB.FBRect.Bottom + attachToFB.FBRect.Top) / 2;
                     mid2 = attachToFB.FBRect.Left - 15;
-                    this.flagA = false;
-                    this.flagB = true;
+                    this.recomputeForward = false;
+                    this.recomputeBackward = true;
 
                 }
             }
@@ -161,14 +161,14 @@ namespace valdeLix
             // vertical, is movable, but all five are kept so indices stay stable.
             if (this.startPoint.X < this.endPoint.X)
             {
-                if (this.flagA)
+                if (this.recomputeForward)
                 {
                     // Example: start X 100 and end X 300 give mid0 = 200. This runs only on the
                     // first forward paint after a flip, so a dragged mid0 survives later paints.
                     mid0 = (startPoint.X + endPoint.X) / 2;
-                    flagA = false;
+                    recomputeForward = false;
                 }
-                flagB = true;
+                recomputeBackward = true;
                 l0.MovedAble = false;
                 l0.EndPoint = new Point(mid0, startPoint.Y);
 
@@ -193,14 +193,14 @@ namespace valdeLix
             {
                 // On entering the backward layout the bends are reset from the current pins.
                 // Example: start (200,50), end (100,150) give mid0 215, mid1 100, mid2 85.
-                if (this.flagB)
+                if (this.recomputeBackward)
                 {
                     mid0 = startPoint.X + 15;
                     mid1 = (startPoint.Y + endPoint.Y) / 2;
                     mid2 = endPoint.X - 15;
-                    this.flagB = false;
+                    this.recomputeBackward = false;
                 }
-                flagA = true;
+                recomputeForward = true;
 
                 l0.MovedAble = false;
                 l0.EndPoint = new Point(mid0, startPoint.Y);

@@ -478,12 +478,12 @@ namespace valdeLix
 						notObject.Selected = true;}
 						break;
 					case GlobalParam.FBType.COS:{
-						COS_FB consObject = new COS_FB(point,this);						
+						COS_FB cosObject = new COS_FB(point,this);						
 						objList.UnselectAll();
-						objList.AddObject(consObject);
+						objList.AddObject(cosObject);
 						GlobalParam.order ++;
-						consObject.ExecuteOrder = GlobalParam.order;
-						consObject.Selected = true;}
+						cosObject.ExecuteOrder = GlobalParam.order;
+						cosObject.Selected = true;}
 						break;
 					case GlobalParam.FBType.PID:{
 						PID_FB pidObject = new PID_FB(point,this);

@@ -29,11 +29,11 @@ namespace valdeLix
 
 			// Pins keep the default ValueType, the first enum member, unlike MUL_FB which sets
 			// DOUBLE explicitly.
-			InNodeObject INa = new InNodeObject(FBRect,1,"IN");
-			InNodeList.Add(INa);
+			InNodeObject IN = new InNodeObject(FBRect,1,"IN");
+			InNodeList.Add(IN);
 
-			OutNodeObject OUT_D = new OutNodeObject(FBRect,1,"OUT");
-			OutNodeList.Add(OUT_D);
+			OutNodeObject OUT = new OutNodeObject(FBRect,1,"OUT");
+			OutNodeList.Add(OUT);
 		}
 
 

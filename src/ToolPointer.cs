@@ -73,10 +73,10 @@ namespace valdeLix
                 // Cleared on every press so that a MoveLine drag from an earlier press cannot act
                 // on a stale connection.
                 moveConnection = null; 
-                DrawObject daw = drawArea.ObjList.GetSelectedObject(clickedPoint);
-                if (daw != null)
+                DrawObject dobj = drawArea.ObjList.GetSelectedObject(clickedPoint);
+                if (dobj != null)
                 {
-                    if (daw.ObjectType == GlobalParam.ObjectType.Connection)
+                    if (dobj.ObjectType == GlobalParam.ObjectType.Connection)
                     {
                         Connection c = (Connection)drawArea.ObjList.GetSelectedObject(clickedPoint);
                         // Only an already selected connection offers its lines for reshaping; the
@@ -340,22 +340,22 @@ namespace valdeLix
         /// </summary>
         protected Rectangle GetNormalizedRectangle(Point startPoint, Point lastPoint)
         {
-            int I;
+            int temp;
             if (lastPoint.X < startPoint.X)
             {
                 // swap the x-coordinates so that the point
                 // with the smallest x-coordinate is in point.X
-                I = startPoint.X;
+                temp = startPoint.X;
                 startPoint.X = lastPoint.X;
-                lastPoint.X = I;
+                lastPoint.X = temp;
             }
             if (lastPoint.Y < startPoint.Y)
             {
                 // swap the y-coordinates so that the point
                 // with the smallest y-coordinate is in point.Y
-                I = startPoint.Y;
+                temp = startPoint.Y;
                 startPoint.Y = lastPoint.Y;
-                lastPoint.Y = I;
+                lastPoint.Y = temp;
             }
 
             // return the normalized rectangle

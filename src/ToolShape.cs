@@ -76,24 +76,24 @@ namespace valdeLix
         /// <returns>A normalized rectangle</returns>
         protected Rectangle GetNormalizedRectangle(Point startPoint, Point lastPoint)
         {
-            int I;
+            int temp;
             if (lastPoint.X < startPoint.X)
             {
                 // Swap the x-coordinates,
                 // so that the point with the smallest x 
                 // is now in startPoint.X.
-                I = startPoint.X;
+                temp = startPoint.X;
                 startPoint.X = lastPoint.X;
-                lastPoint.X = I;
+                lastPoint.X = temp;
             }
             if (lastPoint.Y < startPoint.Y)
             {
                 // Swap the y-coordinates,
                 // so that the point with the smallest y 
                 // is now in startPoint.Y.
-                I = startPoint.Y;
+                temp = startPoint.Y;
                 startPoint.Y = lastPoint.Y;
-                lastPoint.Y = I;
+                lastPoint.Y = temp;
             }
 
             // Return the rectangle

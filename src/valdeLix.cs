@@ -299,11 +299,11 @@ namespace valdeLix
                 if (((DrawObject)objList[i]).Selected)
                 {
                     // 判断列表对象为函数块
-                    FBObject op1 = (FBObject)objList[i];
+                    FBObject fb = (FBObject)objList[i];
                     // The orders of later blocks are shifted first, while this block's
                     // ExecuteOrder is still available. The global counter is then reduced by one
                     // to match.
-                    Exeorder(op1.ExecuteOrder);
+                    Exeorder(fb.ExecuteOrder);
                     // 全局变量的排序顺序
                     GlobalParam.order--;
                     objList.RemoveAt(i);
@@ -356,7 +356,7 @@ namespace valdeLix
             // The count is taken before cloning because each copy is added as selected and would
             // otherwise change SelectionCount.
             int objnum = SelectionCount;
-            Point tempPoult;
+            Point tempPoint;
             string Name;
             // SelectionCount  是工程中选择的图形的总数
             for (int i = 0; i < objnum; i++)
@@ -365,7 +365,7 @@ namespace valdeLix
                 DrawObject temp = GetSelectedObject(0);
                 // Each copy is placed 10 pixels right of and 10 pixels below its source, for
                 // example (50,80) becomes (60,90).
-                tempPoult = new Point(temp.FBRect.X + 10, temp.FBRect.Y + 10);
+                tempPoint = new Point(temp.FBRect.X + 10, temp.FBRect.Y + 10);
                 // The source is deselected before the next call to GetSelectedObject(0), so each
                 // pass picks up the next original.
                 temp.Selected = false;
@@ -377,11 +377,11 @@ namespace valdeLix
                     // 如果是与函数
                     case "AND_FB":
                         drawArea.ActivedFBType = GlobalParam.FBType.AND;  // 设置将选中的图形类型改为函数图形
-                        AND_FB d1_0 = new AND_FB(tempPoult, drawArea);
-                        d1_0.Selected = true;
-                        objList.Add(d1_0);
+                        AND_FB andObject = new AND_FB(tempPoint, drawArea);
+                        andObject.Selected = true;
+                        objList.Add(andObject);
                         GlobalParam.order ++;
-                        d1_0.ExecuteOrder = GlobalParam.order;
+                        andObject.ExecuteOrder = GlobalParam.order;
                         break;
                 }
             }
@@ -646,10 +646,10 @@ namespace valdeLix
             g.DrawRectangle(outpen, NodeRect());
             g.FillRectangle(solidbrush, NodeRect());
             // 设置输出节点的连接线
-            Point p4o, p5o, p6o;
-            p4o = new Point(GetPoint().X + 8, GetPoint().Y);
-            p5o = new Point(GetPoint().X + 8, GetPoint().Y + 8);
-            p6o = new Point(GetPoint().X, GetPoint().Y + 8);
+            Point topRight, bottomRight, bottomLeft;
+            topRight = new Point(GetPoint().X + 8, GetPoint().Y);
+            bottomRight = new Point(GetPoint().X + 8, GetPoint().Y + 8);
+            bottomLeft = new Point(GetPoint().X, GetPoint().Y + 8);
             // Linked is derived from ConnectionCount on every draw, so any value set elsewhere is
             // overwritten here.
             if (ConnectionCount > 0)    // 输出节点上的连接数目
@@ -660,20 +660,20 @@ namespace valdeLix
             if (this.Linked)    // 输出节点已连接
             {
                 outpen.Color = Color.FromArgb(50, 50, 50);
-                g.DrawLine(outpen, GetPoint(), p4o);
-                g.DrawLine(outpen, GetPoint(), p6o);
+                g.DrawLine(outpen, GetPoint(), topRight);
+                g.DrawLine(outpen, GetPoint(), bottomLeft);
                 outpen.Color = Color.FromArgb(255, 255, 255);
-                g.DrawLine(outpen, p4o, p5o);
-                g.DrawLine(outpen, p5o, p6o);
+                g.DrawLine(outpen, topRight, bottomRight);
+                g.DrawLine(outpen, bottomRight, bottomLeft);
             }
             else    // 输出节点未被连接
             {
                 outpen.Color = Color.FromArgb(255, 255, 255);
-                g.DrawLine(outpen, GetPoint(), p4o);
-                g.DrawLine(outpen, GetPoint(), p6o);
+                g.DrawLine(outpen, GetPoint(), topRight);
+                g.DrawLine(outpen, GetPoint(), bottomLeft);
                 outpen.Color = Color.FromArgb(50, 50, 50);
-                g.DrawLine(outpen, p4o, p5o);
-                g.DrawLine(outpen, p5o, p6o);
+                g.DrawLine(outpen, topRight, bottomRight);
+                g.DrawLine(outpen, bottomRight, bottomLeft);
             }
             StringFormat format = new StringFormat();
             format.Alignment = StringAlignment.Far; // 设置布局方式
