@@ -13,9 +13,9 @@ namespace valdeLix
             InCount = 0;
             OutCount = 1;
 
-            int width = 100;
+            int width = GlobalParam.FBWidth;
             // A source block with no inputs: height is 40 + 8 + 0 = 48 pixels.
-            int height = 40 + 8 * (Math.Max(InCount, OutCount)) + (8 * (Math.Max(InCount, OutCount) - 1));
+            int height = 40 + GlobalParam.nodeHeight * (Math.Max(InCount, OutCount)) + (GlobalParam.nodeDistance * (Math.Max(InCount, OutCount) - 1));
 
             FBRect = new Rectangle(point.X, point.Y, width, height);
 

@@ -12,10 +12,10 @@ namespace valdeLix
 
             InCount = 2;
             OutCount = 1;
-            int width = 100;
+            int width = GlobalParam.FBWidth;
             // The height grows with the larger node count: 8 per node plus 8 for each gap. With 2
             // inputs this gives 40 + 16 + 8 = 64.
-            int height = 40 + 8 * System.Math.Max(InCount, OutCount) + 8 * (System.Math.Max(InCount, OutCount) - 1);
+            int height = 40 + GlobalParam.nodeHeight * System.Math.Max(InCount, OutCount) + GlobalParam.nodeDistance * (System.Math.Max(InCount, OutCount) - 1);
             FBRect = new Rectangle(point.X, point.Y, width, height);
             FBType = GlobalParam.FBType.COUNTER;
             // 2 inputs

@@ -13,9 +13,9 @@ namespace valdeLix
             InCount = 2;
             OutCount = 1;
 
-            int width = 100;
+            int width = GlobalParam.FBWidth;
             // Two inputs give a height of 40 + 16 + 8 = 64 pixels.
-            int height = 40 + 8 * (Math.Max(InCount, OutCount)) + (8 * (Math.Max(InCount, OutCount) - 1));
+            int height = 40 + GlobalParam.nodeHeight * (Math.Max(InCount, OutCount)) + (GlobalParam.nodeDistance * (Math.Max(InCount, OutCount) - 1));
 
             FBRect = new Rectangle(point.X, point.Y, width, height);
 

@@ -21,10 +21,10 @@ namespace valdeLix
 			//在本FB，输入端子的个数为1
 			InCount = 1;
 			OutCount = 1;
-			int width = 100;
+			int width = GlobalParam.FBWidth;
 			// Height grows with the larger port count: 8 px per port plus 8 px between ports. With
 			// one port each, this is 40+8+0 = 48.
-			int height = 40+8*Math.Max(InCount, OutCount)+8 * (Math.Max(InCount, OutCount) - 1);
+			int height = 40+GlobalParam.nodeHeight*Math.Max(InCount, OutCount)+GlobalParam.nodeDistance * (Math.Max(InCount, OutCount) - 1);
 			FBRect = new Rectangle(point.X,point.Y, width,height);
 			FBType = GlobalParam.FBType.DO;			
 			//创建输入端子对象

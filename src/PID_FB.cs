@@ -13,10 +13,10 @@ namespace valdeLix
             InCount = 5;
             OutCount = 1;
 
-            int width = 100;
+            int width = GlobalParam.FBWidth;
             // Height grows with the larger pin count: 40 + 16n - 8. With five inputs and one
             // output that is 40 + 40 + 32 = 112 pixels.
-            int height = 40 + 8 * (Math.Max(InCount, OutCount)) + (8 * (Math.Max(InCount, OutCount) - 1));
+            int height = 40 + GlobalParam.nodeHeight * (Math.Max(InCount, OutCount)) + (GlobalParam.nodeDistance * (Math.Max(InCount, OutCount) - 1));
 
             FBRect = new Rectangle(point.X, point.Y, width, height);
 

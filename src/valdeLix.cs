@@ -403,11 +403,11 @@ namespace valdeLix
             ObjName = drawArea.CreateObjName();
             InCount = 2;
             OutCount = 1;
-            int width = 100;
+            int width = GlobalParam.FBWidth;
             // The height grows by 16 pixels per pin row beyond the first. With two pins it is
             // 40+16+8=64, and with one pin it is 40+8+0=48. The pin spacing in GetPoint uses the
             // same 16-pixel step.
-            int height = 40 + 8 * Math.Max(InCount, OutCount) + 8 *
+            int height = 40 + GlobalParam.nodeHeight * Math.Max(InCount, OutCount) + GlobalParam.nodeDistance *
                 (Math.Max(InCount, OutCount) - 1);
             FBRect = new Rectangle(point.X, point.Y, width, height);
             FBType = GlobalParam.FBType.TOF;
@@ -446,9 +446,9 @@ namespace valdeLix
             ObjName = drawArea.CreateObjName();
             InCount = 2;
             OutCount = 1;
-            int width = 100;
+            int width = GlobalParam.FBWidth;
             //函数块图像的高度
-            int height = 40 + 8 * Math.Max(InCount, OutCount) + 8 *
+            int height = 40 + GlobalParam.nodeHeight * Math.Max(InCount, OutCount) + GlobalParam.nodeDistance *
                 (Math.Max(InCount, OutCount) - 1);
             FBRect = new Rectangle(point.X, point.Y, width, height);
             FBType = GlobalParam.FBType.TON;
@@ -488,9 +488,9 @@ namespace valdeLix
             ObjName = drawArea.CreateObjName(); // 对象的名称
             InCount = 2;    // 输入节点的个数
             OutCount = 1;   // 输出节点的个数
-            int width = 100;    // 矩形框的宽度
+            int width = GlobalParam.FBWidth;    // 矩形框的宽度
             // 我们所绘制的矩形的高度
-            int height = 40 + 8 * Math.Max(InCount, OutCount) + 8 *
+            int height = 40 + GlobalParam.nodeHeight * Math.Max(InCount, OutCount) + GlobalParam.nodeDistance *
                 (Math.Max(InCount, OutCount) - 1);
             FBRect = new Rectangle(point.X, point.Y, width, height);    //  填充矩形
             FBType = GlobalParam.FBType.OR;
@@ -647,9 +647,9 @@ namespace valdeLix
             g.FillRectangle(solidbrush, NodeRect());
             // 设置输出节点的连接线
             Point topRight, bottomRight, bottomLeft;
-            topRight = new Point(GetPoint().X + 8, GetPoint().Y);
-            bottomRight = new Point(GetPoint().X + 8, GetPoint().Y + 8);
-            bottomLeft = new Point(GetPoint().X, GetPoint().Y + 8);
+            topRight = new Point(GetPoint().X + GlobalParam.nodeWidth, GetPoint().Y);
+            bottomRight = new Point(GetPoint().X + GlobalParam.nodeWidth, GetPoint().Y + GlobalParam.nodeHeight);
+            bottomLeft = new Point(GetPoint().X, GetPoint().Y + GlobalParam.nodeHeight);
             // Linked is derived from ConnectionCount on every draw, so any value set elsewhere is
             // overwritten here.
             if (ConnectionCount > 0)    // 输出节点上的连接数目
@@ -730,7 +730,7 @@ namespace valdeLix
         public Rectangle NodeRect()
         {
             // 输出节点的尺寸
-            Rectangle OutRect = new Rectangle(GetPoint().X, GetPoint().Y, 8, 8);
+            Rectangle OutRect = new Rectangle(GetPoint().X, GetPoint().Y, GlobalParam.nodeWidth, GlobalParam.nodeHeight);
             return OutRect;
         }
         // 输出节点名称的文字矩形，位于节点矩形左侧
@@ -739,18 +739,15 @@ namespace valdeLix
         {
             // The box ends at the pin's left edge. With a font height of 9 and CharNo 8, it is 72
             // pixels wide and starts 72 pixels left of the pin.
-            return new Rectangle(GetPoint().X - fontHeight * CharNo - 1 + 1, GetPoint().Y, fontHeight * CharNo, fontHeight);
+            return new Rectangle(GetPoint().X - fontHeight * CharNo, GetPoint().Y, fontHeight * CharNo, fontHeight);
         }
         // 输出节点矩形的左上角坐标
         private Point GetPoint()
         {
             // The pin is 8 pixels square and inset 13 pixels from the block's right edge. Pin n
             // sits at Y + 20 + 16*(n-1), so pin 1 is at Y+20 and pin 2 at Y+36.
-            return new Point(0, 0)
-            {
-                X = FBRect.Right - 8 - 5,
-                Y = FBRect.Y + 15 + 5 + 16 * (NodeNo - 1)
-            };
+            return new Point(FBRect.Right - GlobalParam.nodeWidth - GlobalParam.OffsetToLeftRightBorder,
+                FBRect.Y + GlobalParam.OffsetToTopBottomBorder + GlobalParam.OffsetNodeToLine + (GlobalParam.nodeHeight + GlobalParam.nodeDistance) * (NodeNo - 1));
         }
         // 求连接点
         public Point LinkPoint() // 求得连接点的位置
@@ -763,7 +760,7 @@ namespace valdeLix
             p.X = FBRect.Right;
             linkp.X = FBRect.Right;
             // The pin centre is 4 pixels below the pin's top, which is half of the 8-pixel pin.
-            p.Y = GetPoint().Y + 4;
+            p.Y = GetPoint().Y + GlobalParam.nodeHeight / 2;
 
             switch (linkNumber)
             {
@@ -822,9 +819,9 @@ namespace valdeLix
             ObjName = drawArea.CreateObjName(); // 对象的名称
             InCount = 2;    // 输入节点的个数为2
             OutCount = 1;   // 输出节点的个数为1
-            int width = 100;    // 矩形框的宽度
+            int width = GlobalParam.FBWidth;    // 矩形框的宽度
             // 我们所绘制的矩形的高度
-            int height = 40 + 8 * Math.Max(InCount, OutCount) + 8 *
+            int height = 40 + GlobalParam.nodeHeight * Math.Max(InCount, OutCount) + GlobalParam.nodeDistance *
                 (Math.Max(InCount, OutCount) - 1);    // 矩形的高度
             FBRect = new Rectangle(point.X, point.Y, width, height);    //  填充矩形
             FBType = GlobalParam.FBType.LOG;
@@ -867,9 +864,9 @@ namespace valdeLix
             ObjName = drawArea.CreateObjName();
             InCount = 2;
             OutCount = 1;
-            int width = 100;
+            int width = GlobalParam.FBWidth;
             //函数块图像的高度
-            int height = 40 + 8 * Math.Max(InCount, OutCount) + 8 *
+            int height = 40 + GlobalParam.nodeHeight * Math.Max(InCount, OutCount) + GlobalParam.nodeDistance *
                 (Math.Max(InCount, OutCount) - 1);
             FBRect = new Rectangle(point.X, point.Y, width, height);
             FBType = GlobalParam.FBType.TIMER;
@@ -907,10 +904,10 @@ namespace valdeLix
             ObjName = drawArea.CreateObjName(); // 对象的名称
             InCount = 1;    // 输入节点的个数为1
             OutCount = 1;   // 输出节点的个数为1
-            int width = 100;    // 矩形框的宽度
+            int width = GlobalParam.FBWidth;    // 矩形框的宽度
             // 我们所绘制的矩形的高度
 
-            int height = 40 + 8 * Math.Max(InCount, OutCount) + 8 *
+            int height = 40 + GlobalParam.nodeHeight * Math.Max(InCount, OutCount) + GlobalParam.nodeDistance *
                 (Math.Max(InCount, OutCount) - 1);    // 矩形的高度
             FBRect = new Rectangle(point.X, point.Y, width, height);    //  填充矩形
             FBType = GlobalParam.FBType.COS;
@@ -947,10 +944,10 @@ namespace valdeLix
             ObjName = drawArea.CreateObjName(); // 对象的名称
             InCount = 2;    // 输入节点的个数为2
             OutCount = 1;   // 输出节点的个数为1
-            int width = 100;    // 矩形框的宽度
+            int width = GlobalParam.FBWidth;    // 矩形框的宽度
             // 我们所绘制的矩形的高度
 
-            int height = 40 + 8 * Math.Max(InCount, OutCount) + 8 *
+            int height = 40 + GlobalParam.nodeHeight * Math.Max(InCount, OutCount) + GlobalParam.nodeDistance *
                 (Math.Max(InCount, OutCount) - 1);    // 矩形的高度
             FBRect = new Rectangle(point.X, point.Y, width, height);    //  填充矩形
             FBType = GlobalParam.FBType.SUB;
