@@ -258,7 +258,7 @@ namespace valdeLix
 				point = ScalePoint(point)[0];
 				// Each case follows the same order: clear the selection, add the block, give it
 				// the next global execute order, then select only the new block. The counter is
-				// shared and never reused, so deleting blocks leaves gaps in the order.
+				// shared, and ObjList.DeleteFB lowers it and closes the gap a deleted block leaves.
 				switch(activedFBType)
 				{
 					case GlobalParam.FBType.AND:{										

@@ -69,7 +69,7 @@ namespace valdeLix
         /// the rectangle is normalized to a rectangle
         /// with the same size but positive width and height.
         /// input:
-        /// order of start- and stoppoint is meanticular.
+        /// the order of start- and stoppoint does not matter.
         /// </summary>
         /// <param name="startPoint">Start point of rectangle</param>
         /// <param name="lastPoint">Stop point of rectangle</param>
